@@ -127,6 +127,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
             RalvirixSecurityControl rsc = new RalvirixSecurityControl(); 
             rsc.GetCurrentStatus(out m_bRalvirixCurrentStatusEnabled,out m_bPwuCurrentStatusEnabled);
 			InitializeComponent();
+            AddHelpRequestHandler(this);
 		}
 
 		/// <summary>
@@ -936,6 +937,19 @@ namespace Sony.PELVOVAN.Utility.DRSU
         {
             ShowHelpChmFile(this);
             buttonHelp.Focus();
+        }
+
+        /// <summary>
+        /// Mono gives F1 to the focused control and does not pass it on to the form, so every
+        /// control hands it to the form's help handler.
+        /// </summary>
+        private void AddHelpRequestHandler(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                control.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.RalvirixSecurityForm_HelpRequest);
+                AddHelpRequestHandler(control);
+            }
         }
 
         private void RalvirixSecurityForm_HelpRequest(object sender, HelpEventArgs hlpevent)
