@@ -9,12 +9,7 @@ namespace Security.Tests
     {
         static readonly string[] Model = { "RALVIRIX_MACHINE_ID=75", "RALVIRIX_SP_INFO=1" };
 
-        public static void Passes(ProgramRun run)
-        {
-            Assert.True(run.ExitCode == 0, run.Output);
-        }
-
-        public static bool SettingsEnabled(RalvirixSecurityForm form)
+        static bool SettingsEnabled(RalvirixSecurityForm form)
         {
             return Ui.Field<RadioButton>(form, "radioButtonRalvirixEnabled").Enabled &&
                    Ui.Field<RadioButton>(form, "radioButtonPwuDisabled").Enabled &&
@@ -35,7 +30,7 @@ namespace Security.Tests
         [Fact]
         public void WithNothingStoredThreeWrongEntriesKeepTheSettingsLocked()
         {
-            Passes(ProgramRun.Start(nameof(EnterThreeWrongPasswords), ProgramRun.NewFolder(), Model));
+            ProgramRun.Passes(nameof(EnterThreeWrongPasswords), ProgramRun.NewFolder(), Model);
         }
 
         static void EnterThreeWrongPasswords()
@@ -57,8 +52,8 @@ namespace Security.Tests
         public void UnlockCodeOpensTheSettingsAndTheNextStartCreatesAPassword()
         {
             string registry = ProgramRun.NewFolder();
-            Passes(ProgramRun.Start(nameof(EnterUnlockCode), registry, Model));
-            Passes(ProgramRun.Start(nameof(CreatePassword), registry, Model));
+            ProgramRun.Passes(nameof(EnterUnlockCode), registry, Model);
+            ProgramRun.Passes(nameof(CreatePassword), registry, Model);
         }
 
         static void EnterUnlockCode()
@@ -107,8 +102,8 @@ namespace Security.Tests
         public void RightPasswordOpensTheSettingsAndAChangedPasswordOpensTheNextStart()
         {
             string registry = ProgramRun.NewFolder();
-            Passes(ProgramRun.Start(nameof(ChangePassword), registry, Model));
-            Passes(ProgramRun.Start(nameof(EnterChangedPassword), registry, Model));
+            ProgramRun.Passes(nameof(ChangePassword), registry, Model);
+            ProgramRun.Passes(nameof(EnterChangedPassword), registry, Model);
         }
 
         static void ChangePassword()
@@ -163,7 +158,7 @@ namespace Security.Tests
         [Fact]
         public void RuleLinkOpensTheRuleDialogEachTime()
         {
-            Passes(ProgramRun.Start(nameof(OpenRuleDialogTwice), ProgramRun.NewFolder()));
+            ProgramRun.Passes(nameof(OpenRuleDialogTwice), ProgramRun.NewFolder());
         }
 
         static void ClickRuleLink(PasswordSetForm form)

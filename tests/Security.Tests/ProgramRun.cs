@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Windows.Forms;
 using Microsoft.Win32;
 using Sony.PELVOVAN.Utility.DRSU;
 
@@ -40,7 +39,7 @@ namespace Security.Tests
         /// <summary>
         /// Runs the static method named scenario with settings such as "RALVIRIX_MACHINE_ID=75".
         /// </summary>
-        public static ProgramRun Start(string scenario, string registry, params string[] settings)
+        static ProgramRun Start(string scenario, string registry, params string[] settings)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "Security.Tests.exe") + "\" " + scenario);
             info.UseShellExecute = false;
@@ -68,6 +67,16 @@ namespace Security.Tests
                 process.WaitForExit();
                 return new ProgramRun { ExitCode = process.ExitCode, Output = output + errors };
             }
+        }
+
+        /// <summary>
+        /// Runs the scenario and checks that it passed.
+        /// </summary>
+        public static ProgramRun Passes(string scenario, string registry, params string[] settings)
+        {
+            ProgramRun run = Start(scenario, registry, settings);
+            Xunit.Assert.True(run.ExitCode == 0, run.Output);
+            return run;
         }
 
         /// <summary>

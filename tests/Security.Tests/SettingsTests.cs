@@ -24,7 +24,7 @@ namespace Security.Tests
         [Fact]
         public void FormsAreBuiltFromTheirResources()
         {
-            PasswordTests.Passes(ProgramRun.Start(nameof(BuildForms), ProgramRun.NewFolder()));
+            ProgramRun.Passes(nameof(BuildForms), ProgramRun.NewFolder());
         }
 
         static void BuildForms()
@@ -44,10 +44,9 @@ namespace Security.Tests
         public void YesAppliesTheChangedSettingsAndRestarts()
         {
             string registry = ProgramRun.NewFolder();
-            ProgramRun run = ProgramRun.Start(nameof(ApplyAndRestart), registry, "RALVIRIX_MACHINE_ID=75", "RALVIRIX_SP_INFO=2");
-            PasswordTests.Passes(run);
+            ProgramRun run = ProgramRun.Passes(nameof(ApplyAndRestart), registry, "RALVIRIX_MACHINE_ID=75", "RALVIRIX_SP_INFO=2");
             Assert.Contains("ExitWindowsEx: flags 6", run.Output);
-            PasswordTests.Passes(ProgramRun.Start(nameof(ShowAppliedSettings), registry, "RALVIRIX_MACHINE_ID=75", "RALVIRIX_SP_INFO=2"));
+            ProgramRun.Passes(nameof(ShowAppliedSettings), registry, "RALVIRIX_MACHINE_ID=75", "RALVIRIX_SP_INFO=2");
         }
 
         static void ApplyAndRestart()
@@ -84,8 +83,7 @@ namespace Security.Tests
         public void NoPutsTheChoiceBackAndAppliesNothing()
         {
             string registry = ProgramRun.NewFolder();
-            ProgramRun run = ProgramRun.Start(nameof(DeclineRestart), registry, "RALVIRIX_MACHINE_ID=82");
-            PasswordTests.Passes(run);
+            ProgramRun run = ProgramRun.Passes(nameof(DeclineRestart), registry, "RALVIRIX_MACHINE_ID=82");
             Assert.DoesNotContain("ExitWindowsEx", run.Output);
             Assert.False(File.Exists(Path.Combine(registry, "ralvirix-state")));
         }
@@ -115,7 +113,7 @@ namespace Security.Tests
         [Fact]
         public void UnsupportedModelShowsTheNoticeAndCloses()
         {
-            PasswordTests.Passes(ProgramRun.Start(nameof(StartOnUnsupportedModel), ProgramRun.NewFolder()));
+            ProgramRun.Passes(nameof(StartOnUnsupportedModel), ProgramRun.NewFolder());
         }
 
         static void StartOnUnsupportedModel()
@@ -126,8 +124,7 @@ namespace Security.Tests
         [Fact]
         public void SecondInstanceAsksTheRunningWindowToTheFront()
         {
-            ProgramRun run = ProgramRun.Start(nameof(StartSecondInstance), ProgramRun.NewFolder(), "RALVIRIX_MACHINE_ID=75");
-            PasswordTests.Passes(run);
+            ProgramRun run = ProgramRun.Passes(nameof(StartSecondInstance), ProgramRun.NewFolder(), "RALVIRIX_MACHINE_ID=75");
             Assert.Contains("DoTwice: bring the running window to the front: Data Restriction Settings", run.Output);
         }
 
@@ -143,7 +140,7 @@ namespace Security.Tests
         [Fact]
         public void HelpButtonIsEnabledWhenTheHelpFileIsThere()
         {
-            PasswordTests.Passes(ProgramRun.Start(nameof(ShowHelpButton), ProgramRun.NewFolder(), "RALVIRIX_MACHINE_ID=75"));
+            ProgramRun.Passes(nameof(ShowHelpButton), ProgramRun.NewFolder(), "RALVIRIX_MACHINE_ID=75");
         }
 
         static void ShowHelpButton()
