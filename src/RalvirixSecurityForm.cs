@@ -45,6 +45,8 @@ namespace Sony.PELVOVAN.Utility.DRSU
         }
         [DllImport("kernel32.dll", ExactSpelling=true)]
         internal static extern IntPtr GetCurrentProcess(); 
+        [DllImport("kernel32.dll", ExactSpelling=true, SetLastError=true)]
+        internal static extern bool CloseHandle(IntPtr handle);
         [DllImport("advapi32.dll", ExactSpelling=true, SetLastError=true)]
         internal static extern bool OpenProcessToken(IntPtr h,int acc, ref IntPtr phtok);
         [DllImport("advapi32.dll", SetLastError=true)]
@@ -551,7 +553,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
                 {
                     // Returns the first other process with the same name that passes this path
                     // check, or null if none does.
-                    if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName)
+                    if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
                     {
                         return process;
                     }
@@ -839,6 +841,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
             tp.Attr = SE_PRIVILEGE_ENABLED;
             LookupPrivilegeValue(null, SE_SHUTDOWN_NAME, ref tp.Luid);
             AdjustTokenPrivileges(htok, false, ref tp, 0, IntPtr.Zero, IntPtr.Zero);
+            CloseHandle(htok);
 
 
             if (DialogResult.Yes == MessageBox.Show(StringTable.RESTART_PROMOTION, StringTable.RESTART_FORM_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question))

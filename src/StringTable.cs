@@ -162,6 +162,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
                 NEED_INPUT_SAME_PSW = resManager.GetString("NEED_INPUT_SAME_PSW");
                 SUCCEED_SAVE_PSW = resManager.GetString("SUCCEED_SAVE_PSW");
                 SUCCESS_UNLOCK = resManager.GetString("SUCCESS_UNLOCK");
+                PSW_REPEATED_TO_OLD = resManager.GetString("PSW_REPEATED_TO_OLD");
                 PSW_WRONG_RULE = resManager.GetString("PSW_WRONG_RULE");
                 PSW_NOT_EXIST = resManager.GetString("PSW_NOT_EXIST");
                 RESTART_PROMOTION = resManager.GetString("RESTART_PROMOTION");
@@ -178,7 +179,6 @@ namespace Sony.PELVOVAN.Utility.DRSU
                 MSG_TITLE_NOTICE = resManager.GetString("MSG_TITLE_NOTICE");
                 VCC_STR_SP1 = resManager.GetString("VCC_STR_SP1");
                 VCC_STR_SP2 = resManager.GetString("VCC_STR_SP2");
-                // Any field not assigned in this list keeps its declared initial value.
                 VCC_STR_ASAMA = resManager.GetString("VCC_STR_ASAMA");
             }
             catch (Exception StringTableEx)

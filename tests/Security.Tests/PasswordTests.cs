@@ -108,6 +108,7 @@ namespace Security.Tests
 
         static void ChangePassword()
         {
+            Assert.NotEmpty(StringTable.PSW_REPEATED_TO_OLD);
             ProgramRun.StorePassword("Secret123");
             Ui.Run(new RalvirixSecurityForm(),
                    Ui.Password("Secret123"),
