@@ -63,99 +63,99 @@ namespace Sony.PELVOVAN.Utility.DRSU
 			// 
 			// labelPsw
 			// 
-			((System.Windows.Forms.Control)(this.labelPsw)).AccessibleDescription = resources.GetString("labelPsw.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.labelPsw)).AccessibleName = resources.GetString("labelPsw.AccessibleName");
-			((System.Windows.Forms.Control)(this.labelPsw)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelPsw.Anchor")));
+			this.labelPsw.AccessibleDescription = resources.GetString("labelPsw.AccessibleDescription");
+			this.labelPsw.AccessibleName = resources.GetString("labelPsw.AccessibleName");
+			this.labelPsw.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelPsw.Anchor")));
 			this.labelPsw.AutoSize = ((bool)(resources.GetObject("labelPsw.AutoSize")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelPsw.Dock")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Enabled = ((bool)(resources.GetObject("labelPsw.Enabled")));
+			this.labelPsw.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelPsw.Dock")));
+			this.labelPsw.Enabled = ((bool)(resources.GetObject("labelPsw.Enabled")));
 			this.labelPsw.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			((System.Windows.Forms.Control)(this.labelPsw)).Font = ((System.Drawing.Font)(resources.GetObject("labelPsw.Font")));
+			this.labelPsw.Font = ((System.Drawing.Font)(resources.GetObject("labelPsw.Font")));
 			this.labelPsw.Image = ((System.Drawing.Image)(resources.GetObject("labelPsw.Image")));
 			this.labelPsw.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelPsw.ImageAlign")));
 			this.labelPsw.ImageIndex = ((int)(resources.GetObject("labelPsw.ImageIndex")));
 			this.labelPsw.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("labelPsw.ImeMode")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Location = ((System.Drawing.Point)(resources.GetObject("labelPsw.Location")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Name = "labelPsw";
-			((System.Windows.Forms.Control)(this.labelPsw)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelPsw.RightToLeft")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Size = ((System.Drawing.Size)(resources.GetObject("labelPsw.Size")));
-			((System.Windows.Forms.Control)(this.labelPsw)).TabIndex = ((int)(resources.GetObject("labelPsw.TabIndex")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Text = resources.GetString("labelPsw.Text");
+			this.labelPsw.Location = ((System.Drawing.Point)(resources.GetObject("labelPsw.Location")));
+			this.labelPsw.Name = "labelPsw";
+			this.labelPsw.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelPsw.RightToLeft")));
+			this.labelPsw.Size = ((System.Drawing.Size)(resources.GetObject("labelPsw.Size")));
+			this.labelPsw.TabIndex = ((int)(resources.GetObject("labelPsw.TabIndex")));
+			this.labelPsw.Text = resources.GetString("labelPsw.Text");
 			this.labelPsw.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelPsw.TextAlign")));
-			((System.Windows.Forms.Control)(this.labelPsw)).Visible = ((bool)(resources.GetObject("labelPsw.Visible")));
+			this.labelPsw.Visible = ((bool)(resources.GetObject("labelPsw.Visible")));
 			// 
 			// textBoxPsw
 			// 
-			((System.Windows.Forms.Control)(this.textBoxPsw)).AccessibleDescription = resources.GetString("textBoxPsw.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.textBoxPsw)).AccessibleName = resources.GetString("textBoxPsw.AccessibleName");
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("textBoxPsw.Anchor")));
+			this.textBoxPsw.AccessibleDescription = resources.GetString("textBoxPsw.AccessibleDescription");
+			this.textBoxPsw.AccessibleName = resources.GetString("textBoxPsw.AccessibleName");
+			this.textBoxPsw.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("textBoxPsw.Anchor")));
 			this.textBoxPsw.AutoSize = ((bool)(resources.GetObject("textBoxPsw.AutoSize")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("textBoxPsw.BackgroundImage")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("textBoxPsw.Dock")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Enabled = ((bool)(resources.GetObject("textBoxPsw.Enabled")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Font = ((System.Drawing.Font)(resources.GetObject("textBoxPsw.Font")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("textBoxPsw.ImeMode")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Location = ((System.Drawing.Point)(resources.GetObject("textBoxPsw.Location")));
+			this.textBoxPsw.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("textBoxPsw.BackgroundImage")));
+			this.textBoxPsw.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("textBoxPsw.Dock")));
+			this.textBoxPsw.Enabled = ((bool)(resources.GetObject("textBoxPsw.Enabled")));
+			this.textBoxPsw.Font = ((System.Drawing.Font)(resources.GetObject("textBoxPsw.Font")));
+			this.textBoxPsw.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("textBoxPsw.ImeMode")));
+			this.textBoxPsw.Location = ((System.Drawing.Point)(resources.GetObject("textBoxPsw.Location")));
 			this.textBoxPsw.MaxLength = ((int)(resources.GetObject("textBoxPsw.MaxLength")));
 			this.textBoxPsw.Multiline = ((bool)(resources.GetObject("textBoxPsw.Multiline")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Name = "textBoxPsw";
+			this.textBoxPsw.Name = "textBoxPsw";
 			this.textBoxPsw.PasswordChar = ((char)(resources.GetObject("textBoxPsw.PasswordChar")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("textBoxPsw.RightToLeft")));
+			this.textBoxPsw.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("textBoxPsw.RightToLeft")));
 			this.textBoxPsw.ScrollBars = ((System.Windows.Forms.ScrollBars)(resources.GetObject("textBoxPsw.ScrollBars")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Size = ((System.Drawing.Size)(resources.GetObject("textBoxPsw.Size")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).TabIndex = ((int)(resources.GetObject("textBoxPsw.TabIndex")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Text = resources.GetString("textBoxPsw.Text");
+			this.textBoxPsw.Size = ((System.Drawing.Size)(resources.GetObject("textBoxPsw.Size")));
+			this.textBoxPsw.TabIndex = ((int)(resources.GetObject("textBoxPsw.TabIndex")));
+			this.textBoxPsw.Text = resources.GetString("textBoxPsw.Text");
 			this.textBoxPsw.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("textBoxPsw.TextAlign")));
-			((System.Windows.Forms.Control)(this.textBoxPsw)).Visible = ((bool)(resources.GetObject("textBoxPsw.Visible")));
+			this.textBoxPsw.Visible = ((bool)(resources.GetObject("textBoxPsw.Visible")));
 			this.textBoxPsw.WordWrap = ((bool)(resources.GetObject("textBoxPsw.WordWrap")));
 			// 
 			// buttonOK
 			// 
-			((System.Windows.Forms.Control)(this.buttonOK)).AccessibleDescription = resources.GetString("buttonOK.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.buttonOK)).AccessibleName = resources.GetString("buttonOK.AccessibleName");
-			((System.Windows.Forms.Control)(this.buttonOK)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonOK.Anchor")));
-			((System.Windows.Forms.Control)(this.buttonOK)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonOK.BackgroundImage")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonOK.Dock")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Enabled = ((bool)(resources.GetObject("buttonOK.Enabled")));
+			this.buttonOK.AccessibleDescription = resources.GetString("buttonOK.AccessibleDescription");
+			this.buttonOK.AccessibleName = resources.GetString("buttonOK.AccessibleName");
+			this.buttonOK.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonOK.Anchor")));
+			this.buttonOK.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonOK.BackgroundImage")));
+			this.buttonOK.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonOK.Dock")));
+			this.buttonOK.Enabled = ((bool)(resources.GetObject("buttonOK.Enabled")));
 			this.buttonOK.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("buttonOK.FlatStyle")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Font = ((System.Drawing.Font)(resources.GetObject("buttonOK.Font")));
+			this.buttonOK.Font = ((System.Drawing.Font)(resources.GetObject("buttonOK.Font")));
 			this.buttonOK.Image = ((System.Drawing.Image)(resources.GetObject("buttonOK.Image")));
 			this.buttonOK.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonOK.ImageAlign")));
 			this.buttonOK.ImageIndex = ((int)(resources.GetObject("buttonOK.ImageIndex")));
 			this.buttonOK.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("buttonOK.ImeMode")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Location = ((System.Drawing.Point)(resources.GetObject("buttonOK.Location")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Name = "buttonOK";
-			((System.Windows.Forms.Control)(this.buttonOK)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonOK.RightToLeft")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Size = ((System.Drawing.Size)(resources.GetObject("buttonOK.Size")));
-			((System.Windows.Forms.Control)(this.buttonOK)).TabIndex = ((int)(resources.GetObject("buttonOK.TabIndex")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Text = resources.GetString("buttonOK.Text");
+			this.buttonOK.Location = ((System.Drawing.Point)(resources.GetObject("buttonOK.Location")));
+			this.buttonOK.Name = "buttonOK";
+			this.buttonOK.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonOK.RightToLeft")));
+			this.buttonOK.Size = ((System.Drawing.Size)(resources.GetObject("buttonOK.Size")));
+			this.buttonOK.TabIndex = ((int)(resources.GetObject("buttonOK.TabIndex")));
+			this.buttonOK.Text = resources.GetString("buttonOK.Text");
 			this.buttonOK.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonOK.TextAlign")));
-			((System.Windows.Forms.Control)(this.buttonOK)).Visible = ((bool)(resources.GetObject("buttonOK.Visible")));
+			this.buttonOK.Visible = ((bool)(resources.GetObject("buttonOK.Visible")));
 			this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 			// 
 			// buttonCancle
 			// 
-			((System.Windows.Forms.Control)(this.buttonCancle)).AccessibleDescription = resources.GetString("buttonCancle.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.buttonCancle)).AccessibleName = resources.GetString("buttonCancle.AccessibleName");
-			((System.Windows.Forms.Control)(this.buttonCancle)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonCancle.Anchor")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonCancle.BackgroundImage")));
+			this.buttonCancle.AccessibleDescription = resources.GetString("buttonCancle.AccessibleDescription");
+			this.buttonCancle.AccessibleName = resources.GetString("buttonCancle.AccessibleName");
+			this.buttonCancle.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonCancle.Anchor")));
+			this.buttonCancle.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonCancle.BackgroundImage")));
 			this.buttonCancle.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			((System.Windows.Forms.Control)(this.buttonCancle)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonCancle.Dock")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Enabled = ((bool)(resources.GetObject("buttonCancle.Enabled")));
+			this.buttonCancle.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonCancle.Dock")));
+			this.buttonCancle.Enabled = ((bool)(resources.GetObject("buttonCancle.Enabled")));
 			this.buttonCancle.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("buttonCancle.FlatStyle")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Font = ((System.Drawing.Font)(resources.GetObject("buttonCancle.Font")));
+			this.buttonCancle.Font = ((System.Drawing.Font)(resources.GetObject("buttonCancle.Font")));
 			this.buttonCancle.Image = ((System.Drawing.Image)(resources.GetObject("buttonCancle.Image")));
 			this.buttonCancle.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonCancle.ImageAlign")));
 			this.buttonCancle.ImageIndex = ((int)(resources.GetObject("buttonCancle.ImageIndex")));
 			this.buttonCancle.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("buttonCancle.ImeMode")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Location = ((System.Drawing.Point)(resources.GetObject("buttonCancle.Location")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Name = "buttonCancle";
-			((System.Windows.Forms.Control)(this.buttonCancle)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonCancle.RightToLeft")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Size = ((System.Drawing.Size)(resources.GetObject("buttonCancle.Size")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).TabIndex = ((int)(resources.GetObject("buttonCancle.TabIndex")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Text = resources.GetString("buttonCancle.Text");
+			this.buttonCancle.Location = ((System.Drawing.Point)(resources.GetObject("buttonCancle.Location")));
+			this.buttonCancle.Name = "buttonCancle";
+			this.buttonCancle.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonCancle.RightToLeft")));
+			this.buttonCancle.Size = ((System.Drawing.Size)(resources.GetObject("buttonCancle.Size")));
+			this.buttonCancle.TabIndex = ((int)(resources.GetObject("buttonCancle.TabIndex")));
+			this.buttonCancle.Text = resources.GetString("buttonCancle.Text");
 			this.buttonCancle.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonCancle.TextAlign")));
-			((System.Windows.Forms.Control)(this.buttonCancle)).Visible = ((bool)(resources.GetObject("buttonCancle.Visible")));
+			this.buttonCancle.Visible = ((bool)(resources.GetObject("buttonCancle.Visible")));
 			// 
 			// PasswordInputForm
 			// 
