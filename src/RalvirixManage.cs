@@ -25,10 +25,10 @@ namespace Sony.PELVOVAN.Utility.DRSU
         #endregion
 
         #region General Methods
-        [DllImport(@"RalvirixDll.dll")]
+        [DllImport(RALVIRIX_FILE_NAME)]
         private static extern int SetRalvirixStatus(bool bEnalbed);
 
-        [DllImport(@"RalvirixDll.dll")]
+        [DllImport(RALVIRIX_FILE_NAME)]
         private static extern int GetRalvirixStatus(ref bool bEnalbed);
 
         #region Constructor

@@ -600,7 +600,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
             {
                 // Any exception from the native call, such as a missing entry point, leaves the
                 // result false.
-                if ((1 == GetMachineID(ref iSirouMachineID)) && (iSirouMachineID == SU_IRX_3700_ID))
+                if ((TRUE == GetMachineID(ref iSirouMachineID)) && (iSirouMachineID == SU_IRX_3700_ID))
                 {
                     ret = true; 
                 }
@@ -621,7 +621,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
             bool ret = false;
             try
             {
-                if ((1 == GetMachineID(ref iAsamaMachineID)) && (iAsamaMachineID == SU_IRX_3960_ID))
+                if ((TRUE == GetMachineID(ref iAsamaMachineID)) && (iAsamaMachineID == SU_IRX_3960_ID))
                 {
                     ret = true;
                 }
@@ -709,7 +709,7 @@ namespace Sony.PELVOVAN.Utility.DRSU
             // iSpType is reset to 0 first, and the method returns true only when the native call
             // returns 1.
             iSpType = 0; 
-            if (1 == GetMachineSpInfo(ref iSpType))
+            if (TRUE == GetMachineSpInfo(ref iSpType))
             {
                 ret = true; 
             }
