@@ -26,10 +26,10 @@ namespace Sony.PELVOVAN.Utility.DRSU
 
         #region General Methods
         [DllImport(RALVIRIX_FILE_NAME)]
-        private static extern int SetRalvirixStatus(bool bEnalbed);
+        private static extern int SetRalvirixStatus(bool bEnabled);
 
         [DllImport(RALVIRIX_FILE_NAME)]
-        private static extern int GetRalvirixStatus(ref bool bEnalbed);
+        private static extern int GetRalvirixStatus(ref bool bEnabled);
 
         #region Constructor
         /// <summary>

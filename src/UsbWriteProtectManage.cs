@@ -62,20 +62,20 @@ namespace Sony.PELVOVAN.Utility.DRSU
         public bool GetCurrentStatus(out bool bEnabled)
         {
             bEnabled = false;
-            RegistryKey ktKey = null;
+            RegistryKey hKey = null;
             bool restult = true;
 
             try
             {
-                ktKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Control\\StorageDevicePolicies");
+                hKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Control\\StorageDevicePolicies");
 
                 // A missing key is not an error: the result stays true and bEnabled stays false.
-                if (null != ktKey)
+                if (null != hKey)
                 {
                     // A missing value yields the default 0, meaning off. A value stored as
                     // something other than a DWORD makes the cast throw, which reports failure
                     // with bEnabled false.
-                    int value = (int)ktKey.GetValue("WriteProtect", 0);
+                    int value = (int)hKey.GetValue("WriteProtect", 0);
                     // Any nonzero value counts as enabled, not just the 1 that SetStatus writes.
                     if (0 != value)
                     {
@@ -88,9 +88,9 @@ namespace Sony.PELVOVAN.Utility.DRSU
                 Console.WriteLine(ex.ToString());
                 restult = false;
             }
-            if (null != ktKey)
+            if (null != hKey)
             {
-                ktKey.Close();
+                hKey.Close();
             }
 
             return restult;
